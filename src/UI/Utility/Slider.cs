@@ -153,9 +153,14 @@ namespace cytaVio.UI.Utility
             _trackEnd = Vector3.Scale(_trackEnd, lRangeDirection);
             _trackStart = -_trackEnd;
             
-            // The handle is one tick slot high: 200 / 4 ticks = 50. With no ticks it falls back to
-            // a height of 1.
-            _handleModel.LayoutAttributes.Size = new Vector3(Size.x, (_ticks.Length > 0) ? Size.y / _ticks.Length : 1, Size.z);
+            // The handle is one tick slot long along the track (y when vertical, x when horizontal):
+            // 200 / 4 ticks = 50. With no ticks it falls back to a length of 1.
+            var lAlongAxis = (Orientation == OrientationMode.Vertical) ? 1 : 0;
+            _handleModel.LayoutAttributes.Alignment[lAlongAxis] = Alignment.Negative;
+            _handleModel.LayoutAttributes.Alignment[1 - lAlongAxis] = Alignment.Stretch;
+            var lHandleSize = Size;
+            lHandleSize[lAlongAxis] = (_ticks.Length > 0) ? Size[lAlongAxis] / _ticks.Length : 1;
+            _handleModel.LayoutAttributes.Size = lHandleSize;
             
             for (var i = 0; i < _tickModels.Length; ++i)
             {
@@ -163,7 +168,7 @@ namespace cytaVio.UI.Utility
                 var lLayoutAxis = (Orientation == OrientationMode.Vertical) ? 0 : 1;
                 lTickModel.LayoutAttributes.Alignment[lLayoutAxis] = Alignment.Stretch;
                 lTickModel.LayoutAttributes.Alignment[2] = Alignment.Stretch;
-                lTickModel.LayoutAttributes.Alignment[1] = Alignment.Negative;
+                lTickModel.LayoutAttributes.Alignment[1 - lLayoutAxis] = Alignment.Negative;
                 // Each tick gets an equal slice, and tick i starts at i * slice. Example: 4 ticks
                 // over height 200 put tick 2 at y = 100. The loop is empty when there are no
                 // ticks, so it never divides by zero.

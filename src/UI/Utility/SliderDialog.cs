@@ -77,6 +77,7 @@ namespace cytaVio.UI.Utility
                 }
 
                 _waitsForApply = value;
+                Slider.WaitsForApply = value;
             }
         }
         
@@ -98,7 +99,11 @@ namespace cytaVio.UI.Utility
         /// <summary>
         /// The orientation of the slider.
         /// </summary>
-        public Slider.OrientationMode Orientation = cytaVio.UI.Utility.Slider.OrientationMode.Vertical;
+        public Slider.OrientationMode Orientation
+        {
+            get { return Slider.Orientation; }
+            set { Slider.Orientation = value; }
+        }
 
         /// <summary>
         /// Message raised when a user closes this dialog.
@@ -123,10 +128,7 @@ namespace cytaVio.UI.Utility
 
             Slider = new Slider();
             Slider.Parent = _window;
-            // Copied once, at construction. At that point WaitsForApply is false and Orientation
-            // holds its initializer, Vertical.
-            Slider.WaitsForApply = WaitsForApply;
-            Slider.Orientation = Orientation;
+            // WaitsForApply and Orientation reach the slider when they are set on the dialog.
         }
         
         #region Private Fields

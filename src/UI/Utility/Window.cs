@@ -11,6 +11,11 @@ namespace cytaVio.UI.Utility
     public class Window : FrameworkControl
     {
         /// <summary>
+        /// Message raised when a user activates the close control of a closeable window.
+        /// </summary>
+        public const string MessageWindowCloseRequested = "WindowCloseRequested";
+
+        /// <summary>
         /// The title of the window.
         /// </summary>
         public String Title;
@@ -26,6 +31,21 @@ namespace cytaVio.UI.Utility
         /// This control does not know how to close itself.
         /// </summary>
         public bool IsCloseable;
+
+        /// <summary>
+        /// Message raised when a user activates the close control of a closeable window.
+        /// </summary>
+        public event FrameworkMessageHandler CloseRequested
+        {
+            add
+            {
+                AddMessageHandler(MessageWindowCloseRequested, value);
+            }
+            remove
+            {
+                RemoveMessageHandler(MessageWindowCloseRequested, value);
+            }
+        }
 
         public Window()
         {
@@ -49,6 +69,21 @@ namespace cytaVio.UI.Utility
                 _titleTextBlock.LayoutAttributes.Alignment[1] = Alignment.Positive;
                 _titleTextBlock.LayoutAttributes.Size.y = 50;
                 AddChild(_titleTextBlock);
+            }
+
+            // The close button is made once IsCloseable is set and then kept, as the title block is.
+            if (_closeButton == null && IsCloseable)
+            {
+                _closeButton = new Button();
+                _closeButton.VisualizationClass = "Close";
+                _closeButton.Text = "<X>";
+                _closeButton.LayoutAttributes.Alignment[0] = Alignment.Positive;
+                _closeButton.LayoutAttributes.Alignment[1] = Alignment.Positive;
+                _closeButton.LayoutAttributes.Size = new Vector3(20, 20, 1);
+                _closeButton.LayoutAttributes.MarginsPositive[0] = 5;
+                _closeButton.LayoutAttributes.MarginsPositive[1] = 5;
+                _closeButton.Activated += OnCloseButtonActivated;
+                AddChild(_closeButton);
             }
 
             if (_contentTextBlock == null && !String.IsNullOrEmpty(Content))
@@ -94,6 +129,12 @@ namespace cytaVio.UI.Utility
             }
         }
 
+        private void OnCloseButtonActivated(FrameworkMessage message)
+        {
+            // Only requests closing; the window does not close itself.
+            RaiseMessage(MessageWindowCloseRequested);
+        }
+
         #region Private Fields
 
         private Model _frameModel;
@@ -101,6 +142,7 @@ namespace cytaVio.UI.Utility
         private Placeholder _contentPlaceholder;
         private TextBlock _contentTextBlock;
         private TextBlock _titleTextBlock;
+        private Button _closeButton;
         #endregion
     }
 }

@@ -1,0 +1,9 @@
+namespace cytaVio.UI
+{
+    /// <summary>
+    /// A flat Model.
+    /// </summary>
+    public class Plane : Model
+    {
+    }
+}
