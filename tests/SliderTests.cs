@@ -20,12 +20,13 @@ namespace cytaVio.Tests
         public void DragSnapsDownAndRaisesMovedOnlyWhenTheHandleMoves()
         {
             var lSlider = MakeSlider(Slider.OrientationMode.Vertical, new Vector3(50, 200, 4));
+            lSlider.InitialValue = 0.25f;
             var lMoved = 0;
             lSlider.Moved += m => ++lMoved;
 
             lSlider.Update();
             Assert.Equal(1, lMoved);
-            Assert.Equal(0f, lSlider.Value);
+            Assert.Equal(0.25f, lSlider.Value);
 
             Drag(lSlider, 0, 30);
             Assert.Equal(0.5f, lSlider.Value);
