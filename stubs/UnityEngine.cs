@@ -221,6 +221,12 @@ namespace UnityEngine
         {
             return Math.Abs(b - a) < Math.Max(1e-6f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8);
         }
+
+        /// <summary>The value kept within 0..1.</summary>
+        public static float Clamp01(float value)
+        {
+            return Math.Clamp(value, 0f, 1f);
+        }
     }
 
     /// <summary>The position, rotation and scale of an object in the scene.</summary>

@@ -36,16 +36,21 @@ namespace cytaVio.Tests
             Drag(lSlider, 0, 40);
             Assert.Equal(2, lMoved);
 
+            lSlider.Update();
+            Drag(lSlider, 0, -160);
+            Assert.Equal(0f, lSlider.Value);
+            Assert.Equal(3, lMoved);
+
             lSlider.WaitsForApply = true;
             Drag(lSlider, 0, -90);
             lSlider.Update();
             Drag(lSlider, 0, 60);
             Assert.Equal(0.75f, lSlider.Value);
-            Assert.Equal(2, lMoved);
-            lSlider.FlushEvents();
             Assert.Equal(3, lMoved);
             lSlider.FlushEvents();
-            Assert.Equal(3, lMoved);
+            Assert.Equal(4, lMoved);
+            lSlider.FlushEvents();
+            Assert.Equal(4, lMoved);
         }
 
         [Theory]
@@ -56,10 +61,12 @@ namespace cytaVio.Tests
             var lSize = new Vector3(50, 50, 4);
             lSize[alongAxis] = 200;
             var lSlider = MakeSlider(orientation, lSize);
+            lSlider.Ticks = lSlider.Ticks;
 
             lSlider.Update();
 
             var lTicks = Find<Model>(lSlider).Where(m => m.VisualizationClass == "Tick").ToArray();
+            Assert.Equal(4, lTicks.Length);
             for (var i = 0; i < lTicks.Length; ++i)
             {
                 var lExpected = Vector3.zero;
@@ -85,6 +92,9 @@ namespace cytaVio.Tests
             Assert.Equal(0.5f, lSlider.Value);
             Assert.Equal(2, lMoved);
             AssertNear(Vector3.zero, lHandle.Position);
+            lSlider.SnapsToTicks = false;
+            Drag(lSlider, 150, 0);
+            Assert.Equal(1f, lSlider.Value);
             AssertNear(new Vector3(50, 50, 4), lHandle.Size);
         }
     }

@@ -41,6 +41,9 @@ namespace cytaVio.Tests
             Click(lNext);
             Assert.Equal("C", ShownText(lWizard));
             Assert.Equal(3, lStepChanged);
+            lWizard.AddSteps(new[] { new WizardStep { Text = "D" } });
+            Assert.True(lNext.Visible);
+            Assert.Equal(3, lStepChanged);
 
             Click(lBack);
             Assert.Equal("B", ShownText(lWizard));

@@ -100,6 +100,11 @@ namespace cytaVio.UI.Utility
                 // Ticks are kept sorted by Value, because snapping in NotifyPointerDragged takes
                 // the last tick not above the dragged value. A null array throws from OrderBy.
                 _ticks = value.OrderBy(t => t.Value).ToArray();
+                // The models of earlier ticks leave the slider, so only the new ticks are shown.
+                foreach (var lOldTickModel in _tickModels)
+                {
+                    lOldTickModel.Parent = null;
+                }
                 _tickModels = new Model[_ticks.Length];
                 // This is the cross axis (x for vertical, y for horizontal), not the axis the
                 // ticks run along. Margins go on it and on depth.
@@ -196,11 +201,12 @@ namespace cytaVio.UI.Utility
         public override void NotifyPointerDragged(PointerMessage pointerMessage)
         {
             // The pointer is projected onto the track and measured from trackStart. Example: 50
-            // along a 200-long track gives 0.25. The magnitude is unsigned.
+            // along a 200-long track gives 0.25. The measure is signed and kept within 0..1, so a
+            // pointer past either end of the track gives 0 or 1.
             var lRangeDirection = _trackEnd - _trackStart;
             var lLocal = pointerMessage.PositionLocal - _trackStart;
             var lLocal2 = Vector3.Project(lLocal, lRangeDirection);
-            var lNewValue = lLocal2.magnitude / lRangeDirection.magnitude;
+            var lNewValue = Mathf.Clamp01(Vector3.Dot(lLocal2, lRangeDirection) / (lRangeDirection.magnitude * lRangeDirection.magnitude));
 
             if (SnapsToTicks)
             {

@@ -157,13 +157,17 @@ namespace cytaVio.UI.Utility
         public void AddSteps(WizardStep[] steps)
         {
             // Only the first batch added to an empty wizard selects step 0 and forces StepChanged.
-            // Later batches keep the current step. An empty array on an empty wizard makes
-            // SetStepIndex index -1, which throws.
+            // Later batches keep the current step and show Next again if it is no longer the last.
+            // An empty array on an empty wizard makes SetStepIndex index -1, which throws.
             var resetStep = (_steps.Count == 0);
             _steps.AddRange(steps);
             if (resetStep)
             {
                 SetStepIndex(0, true);
+            }
+            else
+            {
+                SetStepIndex(_stepIndex, false);
             }
         }
         
