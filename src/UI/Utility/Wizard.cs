@@ -364,7 +364,7 @@ namespace cytaVio.UI.Utility
             var arrowDirection = to - from;
             // Turns the arrow from the nub's rotated up direction toward the vector from the nub
             // to the target.
-            var rotation = Quaternion.FromToRotation(((Vector3)(_focusArrowNub.TransformAttributes.Rotation * Vector3.up)), arrowDirection);
+            var rotation = Quaternion.FromToRotation(_focusArrowNub.TransformAttributes.Rotation * Vector3.up, arrowDirection);
             _focusArrow.TransformAttributes.Rotation = rotation;
         }
 
