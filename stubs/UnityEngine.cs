@@ -63,17 +63,6 @@ namespace UnityEngine
         public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
         public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 
-        /// <summary>The part of vector that lies along onNormal; zero when onNormal is (nearly) zero.</summary>
-        public static Vector3 Project(Vector3 vector, Vector3 onNormal)
-        {
-            var lSquaredLength = Dot(onNormal, onNormal);
-            if (lSquaredLength < 1e-12f)
-            {
-                return zero;
-            }
-            return (Dot(vector, onNormal) / lSquaredLength) * onNormal;
-        }
-
         public override string ToString() { return string.Format("({0:F2}, {1:F2}, {2:F2})", x, y, z); }
 
         internal static Numerics.Vector3 ToNumerics(Vector3 v) { return new Numerics.Vector3(v.x, v.y, v.z); }

@@ -205,8 +205,7 @@ namespace cytaVio.UI.Utility
             // pointer past either end of the track gives 0 or 1.
             var lRangeDirection = _trackEnd - _trackStart;
             var lLocal = pointerMessage.PositionLocal - _trackStart;
-            var lLocalOnTrack = Vector3.Project(lLocal, lRangeDirection);
-            var lNewValue = Mathf.Clamp01(Vector3.Dot(lLocalOnTrack, lRangeDirection) / (lRangeDirection.magnitude * lRangeDirection.magnitude));
+            var lNewValue = Mathf.Clamp01(Vector3.Dot(lLocal, lRangeDirection) / Vector3.Dot(lRangeDirection, lRangeDirection));
 
             if (SnapsToTicks)
             {
